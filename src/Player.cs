@@ -145,7 +145,7 @@ public class Player : MonoBehaviour {
             StartCoroutine ("LeftAni");
         }
         if (Input.GetKey (KeyCode.C) && rightAni) {
-            StartCoroutine ("LightAni");
+            StartCoroutine ("RightAni");
         }
         if (Input.GetKey (KeyCode.X) && bodyAni) {
             StartCoroutine ("BodyAni");
@@ -172,7 +172,7 @@ public class Player : MonoBehaviour {
         yield return new WaitForSeconds (waitS);
         leftAni = true;
     }
-    System.Collections.IEnumerator LightAni () {
+    System.Collections.IEnumerator RightAni () {
         rightAni = false;
         rightS++;
         if (rightS >= 3) {
