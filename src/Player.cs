@@ -42,7 +42,7 @@ public class Player : MonoBehaviour {
     public int rightAns;
     public int bodyAns;
     private int score;
-    private int waitWait;
+    private int roundsPlayed;
 
     //// 정답 이미지
     public Sprite leftA0;
@@ -235,20 +235,20 @@ public class Player : MonoBehaviour {
                 bodyAnsSpriteRenderer.sprite = bodyA2;
             }
 
-            // Rounds shorten as they pass: 10 s for the first, 8 s while waitWait is 1 to 4, 5 s
-            // for 5 to 9, then 4 s.
-            if (waitWait >= 10) {
+            // Rounds shorten as they pass: 10 s for the first, 8 s while roundsPlayed is 1 to 4,
+            // 5 s for 5 to 9, then 4 s.
+            if (roundsPlayed >= 10) {
                 yield return new WaitForSeconds (4f);
-            } else if (waitWait >= 5) {
+            } else if (roundsPlayed >= 5) {
                 yield return new WaitForSeconds (5f);
-            } else if (waitWait >= 1) {
+            } else if (roundsPlayed >= 1) {
                 yield return new WaitForSeconds (8f);
             } else {
                 yield return new WaitForSeconds (10f);
             }
         
             //// 정답 매치 하기
-            waitWait++;
+            roundsPlayed++;
             // The match is read only once, at the end of the wait; the keys may pass through other
             // states during the round without effect.
             if (leftAns == leftS && rightAns == rightS && bodyAns == bodyS) {
